@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum ChoppahState {
+	Wait,
+	Rescue,
+	Land,
+	Liftoff,
+	Escape,
+	End,
+}

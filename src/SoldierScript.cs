@@ -1,0 +1,110 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SoldierScript : MonoBehaviour {
+	public SoldierScript() {
+	}
+	
+	public virtual void Start() {
+		this.rangeSquared = this.range * this.range;
+		this.targetRangeSquared = this.targetRange * this.targetRange;
+		this.target = GameObject.FindWithTag("Player");
+	}
+	
+	public virtual void Update() {
+		if (StateManager.instance.Started == 0) {
+			return;
+		}
+		var controller = (CharacterController)transform.GetComponent(typeof(CharacterController));
+		if (this.CanSee(this.target)) {
+			this.tpos = this.target.transform.position;
+			this.moveDirection = this.tpos - this.transform.position;
+			this.moveDirection = this.moveDirection.normalized * this.speed * Time.deltaTime;
+			this.transform.LookAt(this.tpos, Vector3.up);
+			if (this.InRange(this.target)) {
+				this.Fire();
+			}
+		}
+		var forward = transform.TransformDirection(Vector3.forward);
+		controller.SimpleMove(forward * speed);
+	}
+	
+	public virtual bool InRange(GameObject t) {
+		bool result;
+		if (!t) {
+			result = false;
+		} else {
+			Vector3 targetPosition = t.transform.position;
+			Vector3 diff = targetPosition - this.transform.position;
+			this.targetRange = diff.sqrMagnitude;
+			if (this.targetRange <= this.rangeSquared) {
+				result = true;
+			} else {
+				result = false;
+			}
+		}
+		return result;
+	}
+	
+	public virtual bool CanSee(GameObject t) {
+		bool result;
+		if (!t) {
+			result = false;
+		} else {
+			Vector3 targetPosition = t.transform.position;
+			Vector3 diff = targetPosition - this.transform.position;
+			this.targetRange = diff.sqrMagnitude;
+			if (this.targetRange <= this.rangeSquared) {
+				result = true;
+			} else {
+				result = false;
+			}
+		}
+		return result;
+	}
+	
+	public virtual void Fire() {
+		if (Time.time > this.lastFired + this.firingRate) {
+			Rigidbody projectileClone = (Rigidbody)Instantiate(this.projectile, this.transform.position, this.transform.rotation);
+			projectileClone.velocity = this.transform.TransformDirection(new Vector3(0, 0, this.bulletspeed));
+			Physics.IgnoreCollision(projectileClone.collider, this.transform.root.collider);
+			this.lastFired = Time.time;
+		}
+	}
+	
+	public virtual void Hit(float damage) {
+		Destroy(this.gameObject);
+	}
+	
+	public virtual void Main() {
+	}
+	
+	private GameObject target;
+	
+	public Rigidbody projectile;
+	
+	public float speed;
+	
+	public float range;
+	
+	public float fireRange;
+	
+	public float bulletspeed;
+	
+	public int numberOfAttacks;
+	
+	public int firingRate;
+	
+	private Vector3 moveDirection;
+	
+	private Vector3 tpos;
+	
+	private float rangeSquared;
+	
+	private float targetRangeSquared;
+	
+	private float targetRange;
+	
+	private float lastFired;
+}
