@@ -33,7 +33,7 @@ public static class Program {
 				case "mouse": Input.mousePosition = new Vector3(float.Parse(v[1]), float.Parse(v[2]), 0); break;
 			}
 		}
-		for (int i = (int)Math.Round(double.Parse(words[0]) / 0.02); i > 0; i--) Application.Step(0.02f);
+		for (int i = (int)Math.Round(double.Parse(words.FirstOrDefault() ?? "0") / 0.02); i > 0; i--) Application.Step(0.02f);
 		return $"t={Time.time:F2} level={Application.loadedLevel}\n" + string.Concat(Application.scene.Select(g => $"{g.name} {g.transform.position} {g.transform.forward}\n"));
 	}
 
@@ -55,7 +55,7 @@ public static class Program {
 		var soldier = At("Soldier", 0, 1, 0, 0, false);
 		soldier.AddComponent<CharacterController>();
 		var fighter = soldier.AddComponent<SoldierScript>();
-		(fighter.projectile, fighter.speed, fighter.range, fighter.bulletspeed, fighter.firingRate) = (body, 3, 30, 20, 1);
+		(fighter.projectile, fighter.speed, fighter.range, fighter.fireRange, fighter.bulletspeed, fighter.firingRate) = (body, 3, 30, 20, 20, 1);
 		var player = At("Player", 0, 1, 0);
 		player.tag = "Player";
 		player.AddComponent<CharacterController>();

@@ -8,7 +8,7 @@ public class SoldierScript : MonoBehaviour {
 	
 	public virtual void Start() {
 		this.rangeSquared = this.range * this.range;
-		this.targetRangeSquared = this.targetRange * this.targetRange;
+		this.targetRangeSquared = this.fireRange * this.fireRange;
 		this.target = GameObject.FindWithTag("Player");
 	}
 	
@@ -38,7 +38,7 @@ public class SoldierScript : MonoBehaviour {
 			Vector3 targetPosition = t.transform.position;
 			Vector3 diff = targetPosition - this.transform.position;
 			this.targetRange = diff.sqrMagnitude;
-			if (this.targetRange <= this.rangeSquared) {
+			if (this.targetRange <= this.targetRangeSquared) {
 				result = true;
 			} else {
 				result = false;

@@ -22,6 +22,7 @@ public class GameTests {
 	[InlineData("fire", 0)]
 	public void TitleLoadsTheGameOnSpaceOrOneTouch(string key, int level) {
 		Program.Start();
+		Assert.Contains("level=0\nTitle", Program.Run(" "));
 		Program.Run("0.1 " + key);
 		Assert.Equal(level, Application.loadedLevel);
 	}
@@ -108,12 +109,15 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void SoldierTurnsToAPlayerInRangeAndFires() {
+	public void SoldierTurnsToAPlayerInSightAndFiresOnlyInFireRange() {
 		Play();
 		var soldier = (Component)UnityEngine.Object.Instantiate(((DoorScript)Part("Door", typeof(DoorScript))).spawnItem, new Vector3(10, 1, 10), Quaternion.Euler(0, 0, 0));
+		var far = (Component)UnityEngine.Object.Instantiate(soldier, new Vector3(-25, 1, 0), Quaternion.Euler(0, 0, 0));
 		Program.Run("0.1");
 		Near((At("Player") - soldier.transform.position).normalized, soldier.transform.forward);
 		Assert.Contains(Application.scene, g => g.name == "Bullet" && (g.transform.position - soldier.transform.position).magnitude < 3);
+		Near(new Vector3(1, 0, 0), far.transform.forward);
+		Assert.DoesNotContain(Application.scene, g => g.name == "Bullet" && (g.transform.position - far.transform.position).magnitude < 3);
 	}
 
 	[Fact]
@@ -153,7 +157,11 @@ public class GameTests {
 		Program.Run("1");
 		Assert.Equal(waiting, choppah.position);
 		Program.Run("8 mouse=0,300 v=1");
-		Program.Run("12 v=0");
+		Program.Run("0.5");
+		var approaching = choppah.position;
+		Program.Run("0.5 mouse=800,300");
+		Assert.True((choppah.position - waiting).magnitude > (approaching - waiting).magnitude);
+		Program.Run("11 v=0");
 		Near(At("LandingZone"), choppah.position);
 		Program.Run("20");
 		Near(At("EndPoint"), choppah.position);
