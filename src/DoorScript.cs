@@ -28,27 +28,20 @@ public class DoorScript : MonoBehaviour {
 	}
 	
 	public virtual bool CanSee(GameObject target) {
-		bool result;
 		if (!target) {
-			result = false;
-		} else {
-			Vector3 targetPosition = target.transform.position;
-			Vector3 diff = targetPosition - this.transform.position;
-			this.targetRange = diff.sqrMagnitude;
-			if (this.targetRange <= this.rangeSquared) {
-				result = true;
-			} else {
-				result = false;
-			}
+			return false;
 		}
-		return result;
+		Vector3 targetPosition = target.transform.position;
+		Vector3 diff = targetPosition - this.transform.position;
+		this.targetRange = diff.sqrMagnitude;
+		return this.targetRange <= this.rangeSquared;
 	}
 	
 	public virtual void DoAttack() {
 		this.count = checked(this.count + 1);
 		Vector3 newPos = this.transform.position + this.transform.forward * 10;
 		newPos.y = this.spawnItem.position.y;
-		Transform item = (Transform)Instantiate(this.spawnItem, newPos, this.transform.rotation);
+		Instantiate(this.spawnItem, newPos, this.transform.rotation);
 		this.timeout = this.spawnTime;
 	}
 	

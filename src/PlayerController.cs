@@ -45,7 +45,6 @@ public class PlayerController : MonoBehaviour {
 		if (this.state == PlayerState.Alive) {
 			this.dieTime = Time.time;
 			this.state = PlayerState.Dead;
-			return;
 		}
 	}
 	

@@ -15,7 +15,7 @@ public class SmokeFlare : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerEnter(Collider collision) {
-		if ((UnityEngine.Object)collision.gameObject == (UnityEngine.Object)this.target && this.callingChoppah == 0) {
+		if (collision.gameObject == this.target && this.callingChoppah == 0) {
 			this.callingChoppah = 1;
 			this.choppah.SendMessage("Rescue");
 		}

@@ -31,37 +31,23 @@ public class SoldierScript : MonoBehaviour {
 	}
 	
 	public virtual bool InRange(GameObject t) {
-		bool result;
 		if (!t) {
-			result = false;
-		} else {
-			Vector3 targetPosition = t.transform.position;
-			Vector3 diff = targetPosition - this.transform.position;
-			this.targetRange = diff.sqrMagnitude;
-			if (this.targetRange <= this.targetRangeSquared) {
-				result = true;
-			} else {
-				result = false;
-			}
+			return false;
 		}
-		return result;
+		Vector3 targetPosition = t.transform.position;
+		Vector3 diff = targetPosition - this.transform.position;
+		this.targetRange = diff.sqrMagnitude;
+		return this.targetRange <= this.targetRangeSquared;
 	}
 	
 	public virtual bool CanSee(GameObject t) {
-		bool result;
 		if (!t) {
-			result = false;
-		} else {
-			Vector3 targetPosition = t.transform.position;
-			Vector3 diff = targetPosition - this.transform.position;
-			this.targetRange = diff.sqrMagnitude;
-			if (this.targetRange <= this.rangeSquared) {
-				result = true;
-			} else {
-				result = false;
-			}
+			return false;
 		}
-		return result;
+		Vector3 targetPosition = t.transform.position;
+		Vector3 diff = targetPosition - this.transform.position;
+		this.targetRange = diff.sqrMagnitude;
+		return this.targetRange <= this.rangeSquared;
 	}
 	
 	public virtual void Fire() {
