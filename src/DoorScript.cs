@@ -38,7 +38,7 @@ public class DoorScript : MonoBehaviour {
 	}
 	
 	public virtual void DoAttack() {
-		this.count = checked(this.count + 1);
+		this.count++;
 		Vector3 newPos = this.transform.position + this.transform.forward * 10;
 		newPos.y = this.spawnItem.position.y;
 		Instantiate(this.spawnItem, newPos, this.transform.rotation);

@@ -8,8 +8,8 @@ public class LookAtMouse : MonoBehaviour {
 	
 	public virtual void Update() {
 		this.cameraDif = this.camera.transform.position.y;
-		this.mouseX = checked((int)Input.mousePosition.x);
-		this.mouseY = checked((int)Input.mousePosition.y);
+		this.mouseX = (int)Input.mousePosition.x;
+		this.mouseY = (int)Input.mousePosition.y;
 		this.worldPos = this.camera.ScreenToWorldPoint(new Vector3(this.mouseX, this.mouseY, this.cameraDif));
 		this.worldPos.y = this.fpc.transform.position.y;
 		this.fpc.transform.LookAt(this.worldPos, Vector3.up);

@@ -10,7 +10,7 @@ public class SmokeFlare : MonoBehaviour {
 		int i = 0;
 		while (i < 20) {
 			particleEmitter.Simulate(1);
-			i = checked(i + 1);
+			i++;
 		}
 	}
 	
