@@ -14,8 +14,8 @@ public class SmokeFlare : MonoBehaviour {
 		}
 	}
 	
-	public virtual void OnTriggerEnter(Collider collision) {
-		if (collision.gameObject == this.target && this.callingChoppah == 0) {
+	public virtual void OnTriggerEnter(Collider other) {
+		if (other.gameObject == this.target && this.callingChoppah == 0) {
 			this.callingChoppah = 1;
 			this.choppah.SendMessage("Rescue");
 		}

@@ -8,7 +8,7 @@ public class SoldierScript : MonoBehaviour {
 	
 	public virtual void Start() {
 		this.rangeSquared = this.range * this.range;
-		this.targetRangeSquared = this.fireRange * this.fireRange;
+		this.fireRangeSquared = this.fireRange * this.fireRange;
 		this.target = GameObject.FindWithTag("Player");
 	}
 	
@@ -30,21 +30,21 @@ public class SoldierScript : MonoBehaviour {
 		controller.SimpleMove(forward * speed);
 	}
 	
-	public virtual bool InRange(GameObject t) {
-		if (!t) {
+	public virtual bool InRange(GameObject target) {
+		if (!target) {
 			return false;
 		}
-		Vector3 targetPosition = t.transform.position;
+		Vector3 targetPosition = target.transform.position;
 		Vector3 diff = targetPosition - this.transform.position;
 		this.targetRange = diff.sqrMagnitude;
-		return this.targetRange <= this.targetRangeSquared;
+		return this.targetRange <= this.fireRangeSquared;
 	}
 	
-	public virtual bool CanSee(GameObject t) {
-		if (!t) {
+	public virtual bool CanSee(GameObject target) {
+		if (!target) {
 			return false;
 		}
-		Vector3 targetPosition = t.transform.position;
+		Vector3 targetPosition = target.transform.position;
 		Vector3 diff = targetPosition - this.transform.position;
 		this.targetRange = diff.sqrMagnitude;
 		return this.targetRange <= this.rangeSquared;
@@ -88,7 +88,7 @@ public class SoldierScript : MonoBehaviour {
 	
 	private float rangeSquared;
 	
-	private float targetRangeSquared;
+	private float fireRangeSquared;
 	
 	private float targetRange;
 	
